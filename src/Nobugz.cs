@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -11,17 +10,17 @@ namespace BulkEmailsSender
 	public static class Nobugz
 	{
 		/// <summary>
-		/// Relabels the buttons of the next message box that this thread shows, left to right, with
-		/// the given texts. The box is a form of its own and opens in Application.OpenForms; the
-		/// texts are put on its buttons when its own thread's modal loop first goes idle.
+		/// Relabels the buttons of the message box shown next, left to right, with the given texts.
+		/// The box is a form of its own and opens in Application.OpenForms; the texts are put on its
+		/// buttons on the box's own thread, when that thread's modal loop first goes idle.
 		/// </summary>
 		public static void PatchMsgBox(string[] labels)
 		{
-			List<Form> open = Application.OpenForms.Cast<Form>().ToList();
+			Form[] open = OpenForms();
 			EventHandler patch = null;
 			patch = (sender, e) =>
 			{
-				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !open.Contains(f));
+				Form box = OpenForms().FirstOrDefault(f => !open.Contains(f));
 				if (box == null || box.InvokeRequired)
 					return;
 				Application.Idle -= patch;
@@ -30,6 +29,23 @@ namespace BulkEmailsSender
 					buttons[i].Text = labels[i];
 			};
 			Application.Idle += patch;
+		}
+
+		/// <summary>
+		/// The open forms, read again when another thread opens or closes one meanwhile.
+		/// </summary>
+		private static Form[] OpenForms()
+		{
+			while (true)
+			{
+				try
+				{
+					return Application.OpenForms.Cast<Form>().ToArray();
+				}
+				catch (InvalidOperationException)
+				{
+				}
+			}
 		}
 	}
 }

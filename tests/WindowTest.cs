@@ -82,13 +82,13 @@ namespace BulkEmailsSender.Tests
 			return this.Main.lstAlertBox.Items[index].ToString();
 		}
 
-		protected void WriteAccount(string name, int port, bool ssl = false)
+		protected void WriteAccount(string name, int port)
 		{
 			File.WriteAllText(Path.Combine(this.Accounts, name + ".xml"), "<accounts><info><mName>" + name +
 				"</mName><mFromName>Sender</mFromName><mFromEmail>sender@example.com</mFromEmail><mReplyToEmail>reply@example.com</mReplyToEmail>" +
 				"<mEmailsperday>200</mEmailsperday><maftermail>50</maftermail><msec>60</msec><mSMTPServer>127.0.0.1</mSMTPServer><mSMTPPort>" + port +
-				"</mSMTPPort><mSMTPUsername>user@example.com</mSMTPUsername><mSMTPPassword>secret</mSMTPPassword><mSMTPAuth>True</mSMTPAuth><mSMTPSSL>" + ssl +
-				"</mSMTPSSL></info></accounts>");
+				"</mSMTPPort><mSMTPUsername>user@example.com</mSMTPUsername><mSMTPPassword>secret</mSMTPPassword><mSMTPAuth>True</mSMTPAuth>" +
+				"<mSMTPSSL>False</mSMTPSSL></info></accounts>");
 		}
 
 		/// <summary>
@@ -158,7 +158,14 @@ namespace BulkEmailsSender.Tests
 
 		private static Form OpenBox(bool otherThread)
 		{
-			return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.InvokeRequired == otherThread);
+			try
+			{
+				return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.InvokeRequired == otherThread);
+			}
+			catch (InvalidOperationException)
+			{
+				return null; // another thread opened a form meanwhile
+			}
 		}
 
 		/// <summary>
