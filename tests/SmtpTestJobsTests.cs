@@ -78,25 +78,25 @@ namespace BulkEmailsSender.Tests
 		[Fact]
 		public void TestConnectionSendsTheTestMessageFromTheUsername()
 		{
-			string before = this.mail.Received;
+			string body = null;
+			Func<string> sent = () => this.mail.Received.Split(new[] { "MESSAGE FOLLOWS" }, StringSplitOptions.None)
+				.SingleOrDefault(m => m.Contains("From: tester@example.com") && m.Contains("END MESSAGE"));
 			this.Run(() =>
 			{
 				this.Fill("Main", "127.0.0.1", this.mail.Port);
+				this.Get<TextBox>("txtboxusername").Text = "tester@example.com";
 				this.Get<CheckBox>("chkboxssl").Checked = false;
 				this.Get<Button>("btntstconnection").PerformClick();
 				PictureBox loader = this.Get<PictureBox>("pictureBox1");
 				Assert.True(loader.Visible);
 				Assert.Equal(this.Alert(21), this.AwaitWorkerBox().Text);
-				Wait(() => !loader.Visible);
-				Wait(() => this.mail.Received.Length > before.Length && this.mail.Received.EndsWith("END MESSAGE ------------" + Environment.NewLine));
+				Wait(() => !loader.Visible && sent() != null);
+				body = this.Alert(70);
 			});
-			string sent = this.mail.Received.Substring(before.Length);
-			Assert.Single(sent.Split(new[] { "MESSAGE FOLLOWS" }, StringSplitOptions.None).Skip(1));
-			Assert.Contains("From: user@example.com", sent);
-			Assert.Contains("To: sender@example.com", sent);
-			Assert.Contains("Reply-To: reply@example.com", sent);
-			Assert.Contains("Subject: Bulk Email Sender", sent);
-			Assert.Contains(new MainForm().lstAlertBox.Items[70].ToString(), sent);
+			Assert.Contains("To: sender@example.com", sent());
+			Assert.Contains("Reply-To: reply@example.com", sent());
+			Assert.Contains("Subject: Bulk Email Sender", sent());
+			Assert.Contains(body, sent());
 		}
 
 		[Fact]
