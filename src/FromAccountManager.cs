@@ -131,6 +131,9 @@ namespace BulkEmailsSender
 					// because each one is 150 wide and x grows by 150.
 					int x = 10;
 					int y = 2;
+					// Clear does not dispose the buttons it removes, so they are disposed first.
+					foreach (Control control in this.panel5.Controls.Cast<Control>().ToArray())
+						control.Dispose();
 					this.panel5.Controls.Clear();
 
                     foreach (string fi in this.files)
@@ -204,7 +207,7 @@ namespace BulkEmailsSender
                 if (xmlNode["mName"].InnerText == accountname)
                 {
                     // A non-empty accountinfo tells btnok_Click that this is an existing account.
-                    // Saving then deletes the file under this name before writing, so changing the
+                    // Saving then deletes the file under this name after writing, so changing the
                     // name box renames the account.
                     this.accountinfo = xmlNode["mName"].InnerText;
                     this.txtboxaccountname.Text = xmlNode["mName"].InnerText;
@@ -299,7 +302,7 @@ namespace BulkEmailsSender
 
         private bool validEmail(TextBox TextBoxText)
         {
-            if (!Regex.IsMatch(TextBoxText.Text.Trim(), "[a-zA-Z]+([a-zA-Z0-9_\\-\\.]+)@([a-zA-Z0-9_\\-\\.]+)\\.([a-zA-Z]{2,5})"))
+            if (!Regex.IsMatch(TextBoxText.Text.Trim(), "[a-zA-Z]+([a-zA-Z0-9_\\-\\.]*)@([a-zA-Z0-9_\\-\\.]+)\\.([a-zA-Z]{2,5})"))
             {
                 Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
                 int num = (int)MessageBox.Show(this.frmMain.lstAlertSys.Items[10].ToString(), this.frmMain.lstAlertSys.Items[10].ToString(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -314,10 +317,11 @@ namespace BulkEmailsSender
         {
             // The checks short-circuit in this order: from, reply-to, username. Only the first bad
             // box gets a message. Because this runs before the empty-field check, an empty address
-            // reports as invalid rather than missing.
+            // reports as invalid rather than missing. A username is checked as an address only when
+            // it has an at sign, as only then is it the sender.
             if (!this.validEmail(this.txtboxfromemail) ||
                 !this.validEmail(this.txtboxreplyemail) ||
-                !this.validEmail(this.txtboxusername))
+                (this.txtboxusername.Text.Contains("@") && !this.validEmail(this.txtboxusername)))
                 return;
             
             if (this.txtboxaccountname.Text == "" ||
@@ -350,36 +354,36 @@ namespace BulkEmailsSender
         /// </summary>
         public void testconnection()
         {
-			this.btntstconnection.Invoke((Delegate)((MethodInvoker)(() =>
-            {
-                this.servername = this.txtboxsmtpserver.Text;
-                this.portid = Convert.ToInt32(this.txtboxsmtpport.Text);
-                this.client = new SmtpClient(this.servername, this.portid);
-                if (this.chkboxauthentication.Checked)
-                    this.client.Credentials = (ICredentialsByHost)new NetworkCredential(this.txtboxusername.Text, this.txtboxpassword.Text);
-                
-                this.client.EnableSsl = this.chkboxssl.Checked;
-                // A username that looks like an address becomes the sender; otherwise the
-                // from-address is the sender. The test message is always sent to the account's own
-                // from-address.
-                if (this.txtboxusername.Text.Contains("@"))
-                    this.frmmailaddress = new MailAddress(this.txtboxusername.Text);
-                else
-                    this.frmmailaddress = new MailAddress(this.txtboxfromemail.Text);
-
-                this.tomailaddress = new MailAddress(this.txtboxfromemail.Text);
-                this.mailMessage = new MailMessage(this.frmmailaddress, this.tomailaddress);
-                this.replyto = new MailAddress(this.txtboxreplyemail.Text);
-                this.mailMessage.ReplyTo = this.replyto;
-                this.mailMessage.Subject = "Bulk Email Sender";
-                this.mailMessage.IsBodyHtml = true;
-                // Alert text 70 is used both as a text/plain alternate view and as the HTML body.
-                string s = this.frmMain.lstAlertBox.Items[70].ToString();
-                this.mailMessage.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(s, new System.Net.Mime.ContentType("text/plain")));
-                this.mailMessage.Body = s;
-            })));
 			try
 			{
+				this.btntstconnection.Invoke((Delegate)((MethodInvoker)(() =>
+                {
+                    this.servername = this.txtboxsmtpserver.Text;
+                    this.portid = Convert.ToInt32(this.txtboxsmtpport.Text);
+                    this.client = new SmtpClient(this.servername, this.portid);
+                    if (this.chkboxauthentication.Checked)
+                        this.client.Credentials = (ICredentialsByHost)new NetworkCredential(this.txtboxusername.Text, this.txtboxpassword.Text);
+                
+                    this.client.EnableSsl = this.chkboxssl.Checked;
+                    // A username that looks like an address becomes the sender; otherwise the
+                    // from-address is the sender. The test message is always sent to the account's own
+                    // from-address.
+                    if (this.txtboxusername.Text.Contains("@"))
+                        this.frmmailaddress = new MailAddress(this.txtboxusername.Text);
+                    else
+                        this.frmmailaddress = new MailAddress(this.txtboxfromemail.Text);
+
+                    this.tomailaddress = new MailAddress(this.txtboxfromemail.Text);
+                    this.mailMessage = new MailMessage(this.frmmailaddress, this.tomailaddress);
+                    this.replyto = new MailAddress(this.txtboxreplyemail.Text);
+                    this.mailMessage.ReplyTo = this.replyto;
+                    this.mailMessage.Subject = "Bulk Email Sender";
+                    this.mailMessage.IsBodyHtml = true;
+                    // Alert text 70 is used both as a text/plain alternate view and as the HTML body.
+                    string s = this.frmMain.lstAlertBox.Items[70].ToString();
+                    this.mailMessage.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(s, new System.Net.Mime.ContentType("text/plain")));
+                    this.mailMessage.Body = s;
+                })));
 				this.client.Send(this.mailMessage);
 				Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
 	            int num = (int)MessageBox.Show(this.frmMain.lstAlertBox.Items[21].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -393,8 +397,8 @@ namespace BulkEmailsSender
         }
 
         /// <summary>
-        /// Saving needs every field filled, including both send limits, and then the three
-        /// addresses valid.
+        /// Saving needs every field filled, including both send limits, and then the from and
+        /// reply-to addresses valid, and the username too when it has an at sign.
         /// </summary>
         private void btnok_Click(object sender, EventArgs e)
         {
@@ -412,7 +416,7 @@ namespace BulkEmailsSender
                 Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
                 int num1 = (int)MessageBox.Show(this.frmMain.lstAlertBox.Items[35].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
-            else if (!this.validEmail(this.txtboxfromemail) || !this.validEmail(this.txtboxreplyemail) || !this.validEmail(this.txtboxusername))
+            else if (!this.validEmail(this.txtboxfromemail) || !this.validEmail(this.txtboxreplyemail) || (this.txtboxusername.Text.Contains("@") && !this.validEmail(this.txtboxusername)))
             {
             }
             else
@@ -487,15 +491,16 @@ namespace BulkEmailsSender
                 else
                 {
 					// The old file is chosen by accountinfo, the name the account had when it was
-					// loaded, not by the current name box.
+					// loaded, not by the current name box. It is removed only once the account has
+					// been written under the name in the box.
 					string path1 = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Storage\\Fromaccounts\\" + this.accountinfo + ".xml";
-                    if (File.Exists(path1))
-                        File.Delete(path1);
                     try
                     {
 						string path2 = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Storage\\Fromaccounts\\" + this.txtboxaccountname.Text + ".xml";
                         if (File.Exists(path2))
                             File.Delete(path2);
+                        // The old file is still there now only when the name has changed.
+                        bool renamed = File.Exists(path1);
                         XmlTextWriter xmlTextWriter = new XmlTextWriter(path2, (System.Text.Encoding)null);
                         xmlTextWriter.WriteStartDocument();
                         xmlTextWriter.WriteStartElement("accounts");
@@ -543,6 +548,8 @@ namespace BulkEmailsSender
                         xmlTextWriter.WriteEndElement();
                         xmlTextWriter.WriteEndDocument();
                         xmlTextWriter.Close();
+                        if (renamed)
+                            File.Delete(path1);
                         this.form_load();
                     }
                     catch (System.Exception err)
@@ -622,50 +629,63 @@ namespace BulkEmailsSender
                     item.SubItems[2].Text = "Testing...";
                     Application.DoEvents();
 
-                    string text = item.SubItems[1].Text;
-					this.xmlFilename = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Storage\\Fromaccounts\\" + text + ".xml";
-                    this.xmlDoc = new XmlDocument();
-                    this.xmlDoc.XmlResolver = null;
-                    this.xmlDoc.Load(this.xmlFilename);
-                    this.nodes = this.xmlDoc.SelectNodes("/accounts/info");
-                    foreach (XmlNode xmlNode in this.nodes)
+                    // A file that is gone, malformed or short of an element fails its row, and
+                    // the loop goes on with the next account.
+                    try
                     {
-                        if (xmlNode["mName"].InnerText == text)
+                        string text = item.SubItems[1].Text;
+						this.xmlFilename = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Storage\\Fromaccounts\\" + text + ".xml";
+                        this.xmlDoc = new XmlDocument();
+                        this.xmlDoc.XmlResolver = null;
+                        this.xmlDoc.Load(this.xmlFilename);
+                        this.nodes = this.xmlDoc.SelectNodes("/accounts/info");
+                        foreach (XmlNode xmlNode in this.nodes)
                         {
-                            string result = this.testconnection(
-                                             xmlNode["mSMTPServer"].InnerText, 
-                                             xmlNode["mSMTPPort"].InnerText, 
-                                             xmlNode["mSMTPUsername"].InnerText, 
-                                             xmlNode["mSMTPPassword"].InnerText, 
-                                             xmlNode["mFromEmail"].InnerText, 
-                                             xmlNode["mReplyToEmail"].InnerText, 
-                                             item.Index,
-                                             Convert.ToBoolean(xmlNode["mSMTPSSL"].InnerText),
-                                             Convert.ToBoolean(xmlNode["mSMTPAuth"].InnerText)
-                                             );
-                            // "Passed." must match the exact literal returned by testconnection;
-                            // any other string is shown as the failure text.
-                            if (result == "Passed.")
+                            if (xmlNode["mName"].InnerText == text)
                             {
-                                item.SubItems[2].Text = "Passed.";
-                                // With UseItemStyleForSubItems on, ForeColor colours the whole
-                                // row. Turning it off afterwards lets the status cell's own colour
-                                // take effect.
-                                item.UseItemStyleForSubItems = true;
-                                item.ForeColor = Color.DarkGreen;
-                                item.SubItems[2].ForeColor = Color.DarkGreen;
-                                item.UseItemStyleForSubItems = false;
-                            }
-                            else
-                            {
-                                item.SubItems[2].Text = result;
-                                item.UseItemStyleForSubItems = true;
-                                item.ForeColor = Color.Red;
-                                item.SubItems[2].ForeColor = Color.Red;
-                                item.UseItemStyleForSubItems = false;
-                            }
+                                string result = this.testconnection(
+                                                 xmlNode["mSMTPServer"].InnerText, 
+                                                 xmlNode["mSMTPPort"].InnerText, 
+                                                 xmlNode["mSMTPUsername"].InnerText, 
+                                                 xmlNode["mSMTPPassword"].InnerText, 
+                                                 xmlNode["mFromEmail"].InnerText, 
+                                                 xmlNode["mReplyToEmail"].InnerText, 
+                                                 item.Index,
+                                                 Convert.ToBoolean(xmlNode["mSMTPSSL"].InnerText),
+                                                 Convert.ToBoolean(xmlNode["mSMTPAuth"].InnerText)
+                                                 );
+                                // "Passed." must match the exact literal returned by testconnection;
+                                // any other string is shown as the failure text.
+                                if (result == "Passed.")
+                                {
+                                    item.SubItems[2].Text = "Passed.";
+                                    // With UseItemStyleForSubItems on, ForeColor colours the whole
+                                    // row. Turning it off afterwards lets the status cell's own colour
+                                    // take effect.
+                                    item.UseItemStyleForSubItems = true;
+                                    item.ForeColor = Color.DarkGreen;
+                                    item.SubItems[2].ForeColor = Color.DarkGreen;
+                                    item.UseItemStyleForSubItems = false;
+                                }
+                                else
+                                {
+                                    item.SubItems[2].Text = result;
+                                    item.UseItemStyleForSubItems = true;
+                                    item.ForeColor = Color.Red;
+                                    item.SubItems[2].ForeColor = Color.Red;
+                                    item.UseItemStyleForSubItems = false;
+                                }
                             
+                            }
                         }
+                    }
+                    catch (System.Exception ex)
+                    {
+                        item.SubItems[2].Text = "Failed. " + ex.Message.ToString();
+                        item.UseItemStyleForSubItems = true;
+                        item.ForeColor = Color.Red;
+                        item.SubItems[2].ForeColor = Color.Red;
+                        item.UseItemStyleForSubItems = false;
                     }
                 }
             })));
@@ -743,45 +763,58 @@ namespace BulkEmailsSender
                     item.SubItems[2].Text = "Testing...";
                     Application.DoEvents();
 
-                    string text = item.SubItems[1].Text;
-					this.xmlFilename = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Storage\\Fromaccounts\\" + text + ".xml";
-                    this.xmlDoc = new XmlDocument();
-                    this.xmlDoc.XmlResolver = null;
-                    this.xmlDoc.Load(this.xmlFilename);
-                    this.nodes = this.xmlDoc.SelectNodes("/accounts/info");
-                    foreach (XmlNode xmlNode in this.nodes)
+                    // A file that is gone, malformed or short of an element fails its row, and
+                    // the loop goes on with the next account.
+                    try
                     {
-                        if (xmlNode["mName"].InnerText == text)
+                        string text = item.SubItems[1].Text;
+						this.xmlFilename = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Storage\\Fromaccounts\\" + text + ".xml";
+                        this.xmlDoc = new XmlDocument();
+                        this.xmlDoc.XmlResolver = null;
+                        this.xmlDoc.Load(this.xmlFilename);
+                        this.nodes = this.xmlDoc.SelectNodes("/accounts/info");
+                        foreach (XmlNode xmlNode in this.nodes)
                         {
-                            string result = this.testconnection(
-                                             xmlNode["mSMTPServer"].InnerText,
-                                             xmlNode["mSMTPPort"].InnerText,
-                                             xmlNode["mSMTPUsername"].InnerText,
-                                             xmlNode["mSMTPPassword"].InnerText,
-                                             xmlNode["mFromEmail"].InnerText,
-                                             xmlNode["mReplyToEmail"].InnerText,
-                                             item.Index,
-                                             Convert.ToBoolean(xmlNode["mSMTPSSL"].InnerText),
-                                             Convert.ToBoolean(xmlNode["mSMTPAuth"].InnerText)
-                                             );
-                            if (result == "Passed.")
+                            if (xmlNode["mName"].InnerText == text)
                             {
-                                item.SubItems[2].Text = "Passed.";
-                                item.UseItemStyleForSubItems = true;
-                                item.ForeColor = Color.DarkGreen;
-                                item.SubItems[2].ForeColor = Color.DarkGreen;
-                                item.UseItemStyleForSubItems = false;
-                            }
-                            else
-                            {
-                                item.SubItems[2].Text = result;
-                                item.UseItemStyleForSubItems = true;
-                                item.ForeColor = Color.Red;
-                                item.SubItems[2].ForeColor = Color.Red;
-                                item.UseItemStyleForSubItems = false;
-                            }
+                                string result = this.testconnection(
+                                                 xmlNode["mSMTPServer"].InnerText,
+                                                 xmlNode["mSMTPPort"].InnerText,
+                                                 xmlNode["mSMTPUsername"].InnerText,
+                                                 xmlNode["mSMTPPassword"].InnerText,
+                                                 xmlNode["mFromEmail"].InnerText,
+                                                 xmlNode["mReplyToEmail"].InnerText,
+                                                 item.Index,
+                                                 Convert.ToBoolean(xmlNode["mSMTPSSL"].InnerText),
+                                                 Convert.ToBoolean(xmlNode["mSMTPAuth"].InnerText)
+                                                 );
+                                if (result == "Passed.")
+                                {
+                                    item.SubItems[2].Text = "Passed.";
+                                    item.UseItemStyleForSubItems = true;
+                                    item.ForeColor = Color.DarkGreen;
+                                    item.SubItems[2].ForeColor = Color.DarkGreen;
+                                    item.UseItemStyleForSubItems = false;
+                                }
+                                else
+                                {
+                                    item.SubItems[2].Text = result;
+                                    item.UseItemStyleForSubItems = true;
+                                    item.ForeColor = Color.Red;
+                                    item.SubItems[2].ForeColor = Color.Red;
+                                    item.UseItemStyleForSubItems = false;
+                                }
 
+                            }
                         }
+                    }
+                    catch (System.Exception ex)
+                    {
+                        item.SubItems[2].Text = "Failed. " + ex.Message.ToString();
+                        item.UseItemStyleForSubItems = true;
+                        item.ForeColor = Color.Red;
+                        item.SubItems[2].ForeColor = Color.Red;
+                        item.UseItemStyleForSubItems = false;
                     }
                 }
             })));

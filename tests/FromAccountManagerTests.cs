@@ -75,10 +75,12 @@ namespace BulkEmailsSender.Tests
 			this.Run(() =>
 			{
 				this.Fill("Main", "mail.example.com", 587);
-				this.Get<Button>("btnok").PerformClick();
+				this.Get<TextBox>("txtboxusername").Text = "smtpuser";
+				Assert.Null(this.Answer("btnok", 0));
 				XmlDocument saved = new XmlDocument();
 				saved.Load(Path.Combine(this.Accounts, "Main.xml"));
 				Assert.Equal("mail.example.com", saved.SelectSingleNode("/accounts/info/mSMTPServer").InnerText);
+				Assert.Equal("smtpuser", saved.SelectSingleNode("/accounts/info/mSMTPUsername").InnerText);
 				Assert.Equal("60", saved.SelectSingleNode("/accounts/info/msec").InnerText);
 				Assert.Equal("Main", this.Get<ListView>("lstAccounts").Items.Cast<ListViewItem>().Single().SubItems[1].Text);
 
@@ -87,6 +89,12 @@ namespace BulkEmailsSender.Tests
 				this.Get<Button>("btnok").PerformClick();
 				Assert.Equal(new[] { "Renamed.xml" }, Directory.GetFiles(this.Accounts).Select(Path.GetFileName));
 				Assert.Equal("Renamed", this.Get<Panel>("panel5").Controls.Cast<Control>().Single().Text);
+
+				// A name that can't be written keeps the account under its old name.
+				this.Get<Button>("Renamed").PerformClick();
+				this.Get<TextBox>("txtboxaccountname").Text = "Sales/Support";
+				Assert.StartsWith(this.Alert(25), this.Answer("btnok", 0).Text);
+				Assert.Equal(new[] { "Renamed.xml" }, Directory.GetFiles(this.Accounts).Select(Path.GetFileName));
 			});
 		}
 

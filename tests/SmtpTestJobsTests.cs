@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -110,12 +111,20 @@ namespace BulkEmailsSender.Tests
 				Assert.False(this.Get<PictureBox>("pictureBox1").Visible);
 
 				this.Get<TextBox>("txtboxpassword").Text = "secret";
+				this.Get<TextBox>("txtboxusername").Text = "smtpuser";
 				this.Get<CheckBox>("chkboxssl").Checked = false;
-				this.Get<Button>("btntstconnection").PerformClick();
+				Assert.Null(this.Answer("btntstconnection", 0));
 				string text = this.AwaitWorkerBox().Text;
 				Assert.StartsWith(this.Alert(25), text);
 				Assert.EndsWith(this.Alert(26), text);
 				Assert.True(text.Length > this.Alert(25).Length + this.Alert(26).Length);
+
+				PictureBox loader = this.Get<PictureBox>("pictureBox1");
+				Wait(() => !loader.Visible);
+				this.Get<TextBox>("txtboxsmtpport").Text = "twenty-five";
+				this.Get<Button>("btntstconnection").PerformClick();
+				Assert.StartsWith(this.Alert(25), this.AwaitWorkerBox().Text);
+				Wait(() => !loader.Visible);
 			});
 		}
 
@@ -124,6 +133,7 @@ namespace BulkEmailsSender.Tests
 		{
 			this.WriteAccount("live", this.mail.Port);
 			this.WriteAccount("closed", MailServer.FreePort());
+			File.WriteAllText(Path.Combine(this.Accounts, "broken.xml"), "<accounts>");
 			this.Run(() =>
 			{
 				ListView list = this.Get<ListView>("lstAccounts");
@@ -136,6 +146,9 @@ namespace BulkEmailsSender.Tests
 				Assert.StartsWith("Failed. ", closed.SubItems[2].Text);
 				Assert.True(closed.SubItems[2].Text.Length > "Failed. ".Length);
 				Assert.Equal(Color.Red, closed.SubItems[2].ForeColor);
+				ListViewItem broken = list.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "broken");
+				Assert.StartsWith("Failed. ", broken.SubItems[2].Text);
+				Assert.Equal(Color.Red, broken.SubItems[2].ForeColor);
 			});
 		}
 
@@ -144,13 +157,16 @@ namespace BulkEmailsSender.Tests
 		{
 			this.WriteAccount("checked", this.mail.Port);
 			this.WriteAccount("unchecked", this.mail.Port);
+			File.WriteAllText(Path.Combine(this.Accounts, "broken.xml"), "<accounts>");
 			this.Run(() =>
 			{
 				ListView list = this.Get<ListView>("lstAccounts");
 				ListViewItem chosen = list.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "checked");
+				ListViewItem broken = list.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "broken");
 				chosen.Checked = true;
+				broken.Checked = true;
 				this.Get<Button>("button1").PerformClick();
-				Wait(() => chosen.SubItems[2].Text == "Passed.");
+				Wait(() => chosen.SubItems[2].Text == "Passed." && broken.SubItems[2].Text.StartsWith("Failed. "));
 				Assert.Equal("Not checked", list.Items.Cast<ListViewItem>().Single(i => !i.Checked).SubItems[2].Text);
 			});
 		}
