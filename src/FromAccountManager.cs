@@ -27,10 +27,10 @@ namespace BulkEmailsSender
 
 		private string frmaccountxmlfilepath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Storage\\Fromaccounts";
 		/// <summary>
-		/// Provider presets are read from here as /templates/template entries. Gmail_Click matches
+		/// Provider presets are read from here as /templates/template entries. provider_Click matches
 		/// each entry's name element against the clicked button's Name.
 		/// </summary>
-		private string strFilename = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Storage\\servers.xml";
+		private string serversxmlfilepath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Storage\\servers.xml";
 		private SmtpClient client = null;
 		private MailMessage mailMessage = null;
 		private MailAddress frmmailaddress;
@@ -252,7 +252,7 @@ namespace BulkEmailsSender
         /// Every provider button is wired to this handler. It clears the account state and picks
         /// the template by the sender button's Name.
         /// </summary>
-        private void Gmail_Click(object sender, EventArgs e)
+        private void provider_Click(object sender, EventArgs e)
         {
             if (this.btndelete.Visible)
                 this.btndelete.Visible = false;
@@ -275,7 +275,7 @@ namespace BulkEmailsSender
                 Button button = (Button)sender;
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.XmlResolver = null;
-                xmlDocument.Load(this.strFilename);
+                xmlDocument.Load(this.serversxmlfilepath);
                 XmlNodeList xmlNodeList = xmlDocument.SelectNodes("/templates/template");
                 foreach (XmlNode xmlNode in xmlNodeList)
                 {
@@ -1096,7 +1096,7 @@ namespace BulkEmailsSender
 			this.Lycos.FlatAppearance.BorderSize = 0;
 			this.Lycos.Name = "Lycos";
 			this.Lycos.UseVisualStyleBackColor = false;
-			this.Lycos.Click += new EventHandler(this.Gmail_Click);
+			this.Lycos.Click += new EventHandler(this.provider_Click);
 			this.pictureBox2.BackgroundImage = (Image)Properties.Resources.bulk_emailer2;
 			resources.ApplyResources((object)this.pictureBox2, "pictureBox2");
 			this.pictureBox2.Name = "pictureBox2";
@@ -1106,23 +1106,23 @@ namespace BulkEmailsSender
 			this.AOL.FlatAppearance.BorderSize = 0;
 			this.AOL.Name = "AOL";
 			this.AOL.UseVisualStyleBackColor = false;
-			this.AOL.Click += new EventHandler(this.Gmail_Click);
+			this.AOL.Click += new EventHandler(this.provider_Click);
 			this.Hotmail.BackColor = Color.FromArgb(215, 229, 247);
 			resources.ApplyResources((object)this.Hotmail, "Hotmail");
 			this.Hotmail.FlatAppearance.BorderSize = 0;
 			this.Hotmail.Name = "Hotmail";
 			this.Hotmail.UseVisualStyleBackColor = false;
-			this.Hotmail.Click += new EventHandler(this.Gmail_Click);
+			this.Hotmail.Click += new EventHandler(this.provider_Click);
 			this.Yahoo.FlatAppearance.BorderSize = 0;
 			resources.ApplyResources((object)this.Yahoo, "Yahoo");
 			this.Yahoo.Name = "Yahoo";
 			this.Yahoo.UseVisualStyleBackColor = true;
-			this.Yahoo.Click += new EventHandler(this.Gmail_Click);
+			this.Yahoo.Click += new EventHandler(this.provider_Click);
 			resources.ApplyResources((object)this.Gmail, "Gmail");
 			this.Gmail.FlatAppearance.BorderSize = 0;
 			this.Gmail.Name = "Gmail";
 			this.Gmail.UseVisualStyleBackColor = true;
-			this.Gmail.Click += new EventHandler(this.Gmail_Click);
+			this.Gmail.Click += new EventHandler(this.provider_Click);
 			this.panel1.BackColor = Color.FromArgb(215, 229, 247);
 			this.panel1.Controls.Add((Control)this.label13);
 			resources.ApplyResources((object)this.panel1, "panel1");
