@@ -118,8 +118,8 @@ namespace BulkEmailsSender
 			// Gmail preset overwrites only server, port, daily limit, auth and SSL. After every
 			// reload the form therefore shows a blank new account with the Gmail template applied.
 			this.lstAccounts.Items.Clear();
-			((Button)btnnew).PerformClick();
-			((Button)Gmail).PerformClick();
+			this.btnnew.PerformClick();
+			this.Gmail.PerformClick();
 
 			try
 			{
@@ -145,7 +145,7 @@ namespace BulkEmailsSender
                         btn.Name = str;
                         btn.Text = str;
                         btn.Click += new EventHandler(this.btn_Click);
-                        btn.BackgroundImage = (Image)Properties.Resources.account;
+                        btn.BackgroundImage = Properties.Resources.account;
 						btn.TextAlign = ContentAlignment.MiddleRight;
                         btn.BackgroundImageLayout = ImageLayout.Stretch;
                         btn.FlatStyle = FlatStyle.Flat;
@@ -153,7 +153,7 @@ namespace BulkEmailsSender
                         btn.Location = new Point(x, y);
                         btn.Height = 40;
                         btn.Width = 150;
-                        this.panel5.Controls.Add((Control)btn);
+                        this.panel5.Controls.Add(btn);
                         x += 150;
                         #endregion
 
@@ -174,7 +174,7 @@ namespace BulkEmailsSender
                 Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
                 // err is concatenated whole, so the full exception text, stack trace included,
                 // appears between alert texts 25 and 26.
-                int num = (int)MessageBox.Show(this.frmMain.lstAlertBox.Items[25].ToString() + (object)err + this.frmMain.lstAlertBox.Items[26].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(this.frmMain.lstAlertBox.Items[25].ToString() + err + this.frmMain.lstAlertBox.Items[26].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
@@ -305,7 +305,7 @@ namespace BulkEmailsSender
             if (!Regex.IsMatch(TextBoxText.Text.Trim(), "[a-zA-Z]+([a-zA-Z0-9_\\-\\.]*)@([a-zA-Z0-9_\\-\\.]+)\\.([a-zA-Z]{2,5})"))
             {
                 Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
-                int num = (int)MessageBox.Show(this.frmMain.lstAlertSys.Items[10].ToString(), this.frmMain.lstAlertSys.Items[10].ToString(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(this.frmMain.lstAlertSys.Items[10].ToString(), this.frmMain.lstAlertSys.Items[10].ToString(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 TextBoxText.Focus();
                 return false;
             }
@@ -334,7 +334,7 @@ namespace BulkEmailsSender
                 this.txtboxpassword.Text == "")
             {
                 Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
-                int num = (int)MessageBox.Show(this.frmMain.lstAlertBox.Items[35].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(this.frmMain.lstAlertBox.Items[35].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else
             {
@@ -356,13 +356,13 @@ namespace BulkEmailsSender
         {
 			try
 			{
-				this.btntstconnection.Invoke((Delegate)((MethodInvoker)(() =>
+				this.btntstconnection.Invoke((MethodInvoker)(() =>
                 {
                     this.servername = this.txtboxsmtpserver.Text;
                     this.portid = Convert.ToInt32(this.txtboxsmtpport.Text);
                     this.client = new SmtpClient(this.servername, this.portid);
                     if (this.chkboxauthentication.Checked)
-                        this.client.Credentials = (ICredentialsByHost)new NetworkCredential(this.txtboxusername.Text, this.txtboxpassword.Text);
+                        this.client.Credentials = new NetworkCredential(this.txtboxusername.Text, this.txtboxpassword.Text);
                 
                     this.client.EnableSsl = this.chkboxssl.Checked;
                     // A username that looks like an address becomes the sender; otherwise the
@@ -383,17 +383,17 @@ namespace BulkEmailsSender
                     string s = this.frmMain.lstAlertBox.Items[70].ToString();
                     this.mailMessage.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(s, new System.Net.Mime.ContentType("text/plain")));
                     this.mailMessage.Body = s;
-                })));
+                }));
 				this.client.Send(this.mailMessage);
 				Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
-	            int num = (int)MessageBox.Show(this.frmMain.lstAlertBox.Items[21].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+	            MessageBox.Show(this.frmMain.lstAlertBox.Items[21].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 			catch (System.Exception ex)
 			{
 				Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
-				int num = (int)MessageBox.Show(this.frmMain.lstAlertBox.Items[25].ToString() + (object)ex.Message.ToString() + this.frmMain.lstAlertBox.Items[26].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				MessageBox.Show(this.frmMain.lstAlertBox.Items[25].ToString() + ex.Message + this.frmMain.lstAlertBox.Items[26].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
-            this.btntstconnection.Invoke((Delegate)((MethodInvoker)(() => this.pictureBox1.Visible = false)));
+            this.btntstconnection.Invoke((MethodInvoker)(() => this.pictureBox1.Visible = false));
         }
 
         /// <summary>
@@ -414,7 +414,7 @@ namespace BulkEmailsSender
                 this.txtmaxmail.Text == "")
             {
                 Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
-                int num1 = (int)MessageBox.Show(this.frmMain.lstAlertBox.Items[35].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(this.frmMain.lstAlertBox.Items[35].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else if (!this.validEmail(this.txtboxfromemail) || !this.validEmail(this.txtboxreplyemail) || (this.txtboxusername.Text.Contains("@") && !this.validEmail(this.txtboxusername)))
             {
@@ -431,7 +431,7 @@ namespace BulkEmailsSender
                             File.Delete(path);
                         // A null encoding makes XmlTextWriter write UTF-8 without an encoding
                         // attribute in the declaration.
-                        XmlTextWriter xmlTextWriter = new XmlTextWriter(path, (System.Text.Encoding)null);
+                        XmlTextWriter xmlTextWriter = new XmlTextWriter(path, null);
                         xmlTextWriter.WriteStartDocument();
                         xmlTextWriter.WriteStartElement("accounts");
                         xmlTextWriter.WriteStartElement("info");
@@ -485,7 +485,7 @@ namespace BulkEmailsSender
                     catch (System.Exception err)
                     {
                         Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
-                        int num2 = (int)MessageBox.Show(this.frmMain.lstAlertBox.Items[25].ToString() + (object)err + this.frmMain.lstAlertBox.Items[26].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(this.frmMain.lstAlertBox.Items[25].ToString() + err + this.frmMain.lstAlertBox.Items[26].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
                 else
@@ -501,7 +501,7 @@ namespace BulkEmailsSender
                             File.Delete(path2);
                         // The old file is still there now only when the name has changed.
                         bool renamed = File.Exists(path1);
-                        XmlTextWriter xmlTextWriter = new XmlTextWriter(path2, (System.Text.Encoding)null);
+                        XmlTextWriter xmlTextWriter = new XmlTextWriter(path2, null);
                         xmlTextWriter.WriteStartDocument();
                         xmlTextWriter.WriteStartElement("accounts");
                         xmlTextWriter.WriteStartElement("info");
@@ -555,7 +555,7 @@ namespace BulkEmailsSender
                     catch (System.Exception err)
                     {
                         Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
-                        int num2 = (int)MessageBox.Show(this.frmMain.lstAlertBox.Items[25].ToString() + (object)err + this.frmMain.lstAlertBox.Items[26].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(this.frmMain.lstAlertBox.Items[25].ToString() + err + this.frmMain.lstAlertBox.Items[26].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
             }
@@ -585,7 +585,7 @@ namespace BulkEmailsSender
             catch (System.Exception err)
             {
                 Nobugz.PatchMsgBox(new string[] { this.frmMain.lstAlertBox.Items[10].ToString() });
-                int num = (int)MessageBox.Show(this.frmMain.lstAlertBox.Items[25].ToString() + (object)err + this.frmMain.lstAlertBox.Items[26].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(this.frmMain.lstAlertBox.Items[25].ToString() + err + this.frmMain.lstAlertBox.Items[26].ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
@@ -622,7 +622,7 @@ namespace BulkEmailsSender
         {
             // The whole loop is marshalled to the UI thread, so each file read and each send below
             // runs there. DoEvents lets "Testing..." paint before the send blocks.
-            this.btntstconnection.Invoke((Delegate)((MethodInvoker)(() =>
+            this.btntstconnection.Invoke((MethodInvoker)(() =>
             {
                 foreach (ListViewItem item in this.lstAccounts.Items)
                 {
@@ -681,14 +681,14 @@ namespace BulkEmailsSender
                     }
                     catch (System.Exception ex)
                     {
-                        item.SubItems[2].Text = "Failed. " + ex.Message.ToString();
+                        item.SubItems[2].Text = "Failed. " + ex.Message;
                         item.UseItemStyleForSubItems = true;
                         item.ForeColor = Color.Red;
                         item.SubItems[2].ForeColor = Color.Red;
                         item.UseItemStyleForSubItems = false;
                     }
                 }
-            })));
+            }));
         }
 
         /// <summary>
@@ -710,12 +710,12 @@ namespace BulkEmailsSender
             string result;
             try
             {
-                this.btntstconnection.Invoke((Delegate)((MethodInvoker)(() =>
+                this.btntstconnection.Invoke((MethodInvoker)(() =>
                 {
                     int port = Convert.ToInt32(portidstr);
                     this.client = new SmtpClient(servername, port);
                     if (auth)
-                        this.client.Credentials = (ICredentialsByHost)new NetworkCredential(user, pass);
+                        this.client.Credentials = new NetworkCredential(user, pass);
 
                     // The SSL and auth flags come from the saved file, not from the form's
                     // checkboxes.
@@ -734,13 +734,13 @@ namespace BulkEmailsSender
                     string s = this.frmMain.lstAlertBox.Items[70].ToString();
                     this.mailMessage.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(s, new System.Net.Mime.ContentType("text/plain")));
                     this.mailMessage.Body = s;
-                })));
+                }));
                 this.client.Send(this.mailMessage);
                 result = "Passed.";
             }
             catch (System.Exception ex)
             {
-                result = "Failed. " + ex.Message.ToString();
+                result = "Failed. " + ex.Message;
             }
             return result;
         }
@@ -754,7 +754,7 @@ namespace BulkEmailsSender
 
         private void fetchAndTestAccountConnectionChecked()
         {
-            this.btntstconnection.Invoke((Delegate)((MethodInvoker)(() =>
+            this.btntstconnection.Invoke((MethodInvoker)(() =>
             {
                 // CheckedItems follows the list's checkboxes, not the row selection; unchecked
                 // rows keep their previous status text.
@@ -810,14 +810,14 @@ namespace BulkEmailsSender
                     }
                     catch (System.Exception ex)
                     {
-                        item.SubItems[2].Text = "Failed. " + ex.Message.ToString();
+                        item.SubItems[2].Text = "Failed. " + ex.Message;
                         item.UseItemStyleForSubItems = true;
                         item.ForeColor = Color.Red;
                         item.SubItems[2].ForeColor = Color.Red;
                         item.UseItemStyleForSubItems = false;
                     }
                 }
-            })));
+            }));
         }
 
 		protected override void Dispose(bool disposing)
